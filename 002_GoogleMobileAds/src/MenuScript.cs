@@ -61,7 +61,7 @@ public class MenuScript : MonoBehaviour {
             PlayerPrefs.SetInt("maxLevel", 1);
             PlayerPrefs.SetInt("currentChar", 1);
             PlayerPrefs.SetInt("cube1", 1);
-            PlayerPrefs.SetString("currentlySelectedColoor", "none");
+            PlayerPrefs.SetString("currentlySelectedColor", "none");
             PlayerPrefs.SetInt("timesPlayedWithoutAd", 3);
             // The menu stays up until acceptPrivacyPolicyButton stores the flag that skips this
             // block.
