@@ -59,6 +59,9 @@ public class WorldTests : GameTest
         Assert.Equal(z, Named("Shadow").transform.position.z, 3);
         Assert.Equal(z, Named("Trail").transform.position.z, 3);
         Assert.False(Named("EndLevelParticles").activeSelf);
+        Run("key d", "wait 0.3");
+        Assert.Equal(2.5f, Named("Shadow").transform.position.x);
+        Assert.Equal(2.5f, Named("Trail").transform.position.x);
 
         PlaceAt(1351f);
         Run("wait 0.02");
