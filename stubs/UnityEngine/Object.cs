@@ -40,7 +40,6 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             GameObject copy = Copy(original, null);
-            copy.SetActive(true);
             copy.transform.position = position;
             return copy;
         }
@@ -71,7 +70,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
+            ((GameObject)target).kept = true;
         }
     }
 
