@@ -128,9 +128,9 @@ public class MenuTests : GameTest
     [Fact]
     public void ChosenColourPaintsTheLevelOnceThenTheNextLoadIsRandom()
     {
-        PlayerPrefs.SetInt("currentLevel", 1);
         Run("click MenuScript.acceptPrivacyPolicyButton", "click MenuScript.colorWorld", "click MenuScript.colorWorldButton red");
         Assert.Equal("World1", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, PlayerPrefs.GetInt("currentLevel"));
         Assert.Equal("redWalls", Named("WallType1LPiece0").GetComponent<Renderer>().material.name);
         Assert.Equal("redWalls", Named("Obstacles").GetComponentInChildren<Renderer>().material.name);
         Assert.Equal("none", PlayerPrefs.GetString("currentlySelectedColor"));

@@ -223,23 +223,36 @@ public class WorldTests : GameTest
         for (Random.InitState(seed); Random.Range(1, 3) != network; Random.InitState(++seed))
         {
         }
-        Random.InitState(seed);
-        Run("click rewardedVideo.watchVideo");
+        void Revive()
+        {
+            Random.InitState(seed);
+            Run("click rewardedVideo.watchVideo");
+            Assert.False(Named("DeadMenu").activeSelf);
+            Assert.True(Named("gameplayMenu").activeSelf);
+            Assert.True(Named("PlayerCube").GetComponent<Renderer>().enabled);
+            Assert.True(Find<PlayerCollision>().playerAlive);
+            Assert.All(Obstacles, o => Assert.False(o.GetComponent<Collider>().enabled));
+            float z = Player.position.z;
+            Run("wait 1");
+            Assert.True(Player.position.z > z + 10f);
+        }
+        Revive();
         Assert.Equal(1, Printed(shown));
-        Assert.False(Named("DeadMenu").activeSelf);
-        Assert.True(Named("gameplayMenu").activeSelf);
-        Assert.True(Named("PlayerCube").GetComponent<Renderer>().enabled);
-        Assert.True(Find<PlayerCollision>().playerAlive);
-        Assert.All(Obstacles, o => Assert.False(o.GetComponent<Collider>().enabled));
-
-        float z = Player.position.z;
-        Run("wait 1");
-        Assert.True(Player.position.z > z + 10f);
         Run("wait 2.1");
         Assert.All(Obstacles, o => Assert.True(o.GetComponent<Collider>().enabled));
 
-        Find<GameManager>().EndGame();
+        RunUntilDead();
         Assert.Equal(2, Printed("GameAnalytics Fail Level2"));
+        if (network == 2)
+        {
+            Revive();
+            Assert.Equal(2, Printed(shown));
+            RunUntilDead();
+            Run("wait 0.6", "click endGameMenu.replay");
+            Assert.Equal(2, Printed("GameAnalytics Start Level2"));
+            RunUntilDead();
+            Revive();
+        }
     }
 
     [Fact]

@@ -397,6 +397,10 @@ public class MenuScript : MonoBehaviour {
 	public void colorWorldButton(string color)
 	{
 		PlayerPrefs.SetString ("currentlySelectedColor", color);
+		//if player has never played chage his level to 1
+		if( PlayerPrefs.GetInt ("currentLevel") == 0 ){
+			PlayerPrefs.SetInt ("currentLevel", 1);
+		}
 		bannerView.Destroy ();
 		SceneManager.LoadScene("World" + PlayerPrefs.GetInt("currentLevel"));
 	}

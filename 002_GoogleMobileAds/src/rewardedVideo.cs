@@ -142,7 +142,6 @@ public class rewardedVideo : MonoBehaviour
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     {
         gamePlayMenu.SetActive(true);
-        OnDestroy();
         RequestRewardBasedVideo();
     }
 
