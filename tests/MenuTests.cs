@@ -175,6 +175,7 @@ public class MenuTests : GameTest
         Run("select 3", "click MenuScript.playLevel");
         Assert.Equal("World3", SceneManager.GetActiveScene().name);
         Assert.Equal(3, PlayerPrefs.GetInt("currentLevel"));
+        Assert.Equal(1, Printed("Banner ad removed"));
     }
 
     [Fact]

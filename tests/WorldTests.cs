@@ -248,10 +248,12 @@ public class WorldTests : GameTest
             Revive();
             Assert.Equal(2, Printed(shown));
             RunUntilDead();
+            GameObject unloadedMenu = Named("gameplayMenu");
             Run("wait 0.6", "click endGameMenu.replay");
             Assert.Equal(2, Printed("GameAnalytics Start Level2"));
             RunUntilDead();
             Revive();
+            Assert.False(unloadedMenu.activeSelf);
         }
     }
 

@@ -103,8 +103,8 @@ public class MenuScript : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Called once from Start, so bannerView stays null if Start has not run, and Play and
-    /// colorWorldButton dereference it.
+    /// Called once from Start, so bannerView stays null if Start has not run, and Play,
+    /// colorWorldButton and playLevel dereference it.
     /// </summary>
     private void RequestBanner()
     {
@@ -430,6 +430,7 @@ public class MenuScript : MonoBehaviour {
         {
             playButtonSound();
             PlayerPrefs.SetInt("currentLevel", int.Parse(EventSystem.current.currentSelectedGameObject.name));
+            bannerView.Destroy();
             SceneManager.LoadScene("World" + int.Parse(EventSystem.current.currentSelectedGameObject.name));
         }
     }

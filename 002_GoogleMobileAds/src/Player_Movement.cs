@@ -148,13 +148,16 @@ public class PlayerMovement : MonoBehaviour
                 }
         }
 
-        // The name is read back from the renderer at runtime, so a material asset with exactly
-        // that name must exist in this folder. Otherwise Resources.Load returns null and the
-        // particles get no material.
-        matName = "Mesh/character/Materials/" + Player.GetComponentInChildren<Renderer>().material.name;
+        // The shared material keeps the asset's own name (material would give an instanced copy
+        // named "... (Instance)"), so the particles load the same material from this folder.
+        matName = "Mesh/character/Materials/" + Player.GetComponentInChildren<Renderer>().sharedMaterial.name;
         playerDeathParticles.GetComponent<ParticleSystemRenderer>().material = Resources.Load<Material>(matName);
         playerJumpParticles.GetComponent<ParticleSystemRenderer>().material = Resources.Load<Material>(matName);
         playerDownParticles.GetComponent<ParticleSystem>().GetComponent<ParticleSystemRenderer>().material = Resources.Load<Material>(matName);
+    }
+    void OnDestroy()
+    {
+        OnSwipe -= PlayerMovement_OnSwipe;
     }
     void FixedUpdate() //chemam la fiecare unit de timp
     {
@@ -408,7 +411,8 @@ public class PlayerMovement : MonoBehaviour
     }
     public void playerDown()
     {
-        if (isGrounded == true && isDown == false)
+        // A held key or a second swipe while already ducked starts nothing again.
+        if (isGrounded == true && isDown == false && playerDownParticles.activeSelf == false)
         {
 
             // Ducking halves the height. The looped, quieter sound and the particles keep running

@@ -14,6 +14,11 @@ public class SwipeLogger : MonoBehaviour
        
     }
 
+    void OnDestroy()
+    {
+        PlayerMovement.OnSwipe -= PlayerMovement_OnSwipe;
+    }
+
     private void PlayerMovement_OnSwipe(SwipeData data)
     {
         if (data.Direction==SwipeDirection.Right)
@@ -30,7 +35,6 @@ public class SwipeLogger : MonoBehaviour
         }
         if (data.Direction == SwipeDirection.Down)
         {
-            Application.Quit();
             playerMovement.playerDown();
         }
         

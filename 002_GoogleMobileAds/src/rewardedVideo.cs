@@ -86,6 +86,7 @@ public class rewardedVideo : MonoBehaviour
     public void OnDestroy()
     {
         rewardBasedVideo.OnAdRewarded -= HandleOnAdRewarded;
+        rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
     }
     private void RequestRewardBasedVideo()
     {

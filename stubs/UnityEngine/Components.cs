@@ -73,6 +73,14 @@ namespace UnityEngine
     {
         public Material material;
         public bool enabled = true;
+
+        /// <summary>
+        /// Nothing is instanced here, so the shared material is the one set.
+        /// </summary>
+        public Material sharedMaterial
+        {
+            get { return material; }
+        }
     }
 
     public class MeshRenderer : Renderer
