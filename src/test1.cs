@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public partial class test1 : MonoBehaviour
@@ -14,20 +13,14 @@ public partial class test1 : MonoBehaviour
 
     public virtual void Update()
     {
-        float num = maxSize - minSize;
+        float range = maxSize - minSize;
         // Sine in [-1,1] maps to [0,1] then scales; with defaults the height swings 0.2 to 2.
         // Period is 2π/speed seconds.
-        float num2 = (Mathf.Sin(Time.time * speed) + 1f)/2f * num + minSize;
+        float height = (Mathf.Sin(Time.time * speed) + 1f)/2f * range + minSize;
         Vector3 localScale = transform.localScale;
-        float single4;
-        localScale.y = single4 = num2;
-        Vector3 vector2;
+        localScale.y = height;
         // Write the copy back, since editing the returned Vector3 alone leaves the scale
         // unchanged.
-        transform.localScale = vector2 = localScale;
-    }
-
-    public virtual void Main()
-    {
+        transform.localScale = localScale;
     }
 }
