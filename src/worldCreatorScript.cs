@@ -11,7 +11,7 @@ public class worldCreatorScript : MonoBehaviour
     public GameObject Diamond;
     public GameObject obstacles;
     public GameObject moveableBox;
-    GameObject neww;
+    GameObject newObstacle;
     float pos;
     // Start is called before the first frame update
     void Start()
@@ -54,17 +54,17 @@ public class worldCreatorScript : MonoBehaviour
             {
                 case 1:
                     {
-                        neww = Instantiate(jumpObst, new Vector3(8.5f, -0.5f, i), Quaternion.identity);
-                        neww.transform.SetParent(obstacles.transform);
-                        neww.transform.position = new Vector3(-0.3f, -0.5f, i);
+                        newObstacle = Instantiate(jumpObst, new Vector3(8.5f, -0.5f, i), Quaternion.identity);
+                        newObstacle.transform.SetParent(obstacles.transform);
+                        newObstacle.transform.position = new Vector3(-0.3f, -0.5f, i);
 
                         break;
                     }
                 case 2:
                     {
-                        neww = Instantiate(holdObst, new Vector3(9.54f, 3.8f, i), Quaternion.identity);
-                        neww.transform.SetParent(obstacles.transform);
-                        neww.transform.position = new Vector3(0.75f, 3.8f, i);
+                        newObstacle = Instantiate(holdObst, new Vector3(9.54f, 3.8f, i), Quaternion.identity);
+                        newObstacle.transform.SetParent(obstacles.transform);
+                        newObstacle.transform.position = new Vector3(0.75f, 3.8f, i);
                         break;
                     }
 
@@ -75,28 +75,28 @@ public class worldCreatorScript : MonoBehaviour
                         // shifts every later section.
                         for (int j = 1; j <= Random.Range(3, 6); j++)
                         {
-                            neww = Instantiate(Box, new Vector3(9.54f, 3.8f, i), Quaternion.identity);
-                            neww.transform.SetParent(obstacles.transform);
-                            i += (int)40;
+                            newObstacle = Instantiate(Box, new Vector3(9.54f, 3.8f, i), Quaternion.identity);
+                            newObstacle.transform.SetParent(obstacles.transform);
+                            i += 40;
                             switch (Random.Range(1, 4))
                             {
                                 case 1:
                                     {
-                                        neww.transform.position = new Vector3(-4.37f, 1.5f, i);
+                                        newObstacle.transform.position = new Vector3(-4.37f, 1.5f, i);
                                         
                                         break;
                                     }
 
                                 case 2:
                                     {
-                                        neww.transform.position = new Vector3(4.37f, 1.5f, i);
+                                        newObstacle.transform.position = new Vector3(4.37f, 1.5f, i);
                                         
                                         break;
                                     }
 
                                 case 3:
                                     {
-                                        neww.transform.position = new Vector3(0f, 1.5f, i);
+                                        newObstacle.transform.position = new Vector3(0f, 1.5f, i);
                                        
                                         break;
                                     }
@@ -110,31 +110,31 @@ public class worldCreatorScript : MonoBehaviour
 
                 case 4:
                     {
-                        neww = Instantiate(holdObst, new Vector3(9.54f, 3.8f, i), Quaternion.identity);
-                        neww.transform.SetParent(obstacles.transform);
-                        neww.transform.position = new Vector3(0.75f, 3.8f, i);
+                        newObstacle = Instantiate(holdObst, new Vector3(9.54f, 3.8f, i), Quaternion.identity);
+                        newObstacle.transform.SetParent(obstacles.transform);
+                        newObstacle.transform.position = new Vector3(0.75f, 3.8f, i);
 
                         break;
                     }
                 case 5:
                     {
-                        neww = Instantiate(jumpObst, new Vector3(8.5f, -0.5f, i), Quaternion.identity);
-                        neww.transform.SetParent(obstacles.transform);
-                        neww.transform.position = new Vector3(-0.3f, -0.5f, i);
+                        newObstacle = Instantiate(jumpObst, new Vector3(8.5f, -0.5f, i), Quaternion.identity);
+                        newObstacle.transform.SetParent(obstacles.transform);
+                        newObstacle.transform.position = new Vector3(-0.3f, -0.5f, i);
                         break;
                     }
                 case 6:
                     {
-                        neww = Instantiate(moveableBox, new Vector3(8.48f, 1.5f, i), Quaternion.identity);
-                        neww.transform.SetParent(obstacles.transform);
-                        neww.transform.position = new Vector3(8.48f, 1.5f, i);
+                        newObstacle = Instantiate(moveableBox, new Vector3(8.48f, 1.5f, i), Quaternion.identity);
+                        newObstacle.transform.SetParent(obstacles.transform);
+                        newObstacle.transform.position = new Vector3(8.48f, 1.5f, i);
                         break;
                     }
                 case 7:
                     {
-                        neww = Instantiate(moveableBox, new Vector3(8.48f, 1.5f, i), Quaternion.identity);
-                        neww.transform.SetParent(obstacles.transform);
-                        neww.transform.position = new Vector3(8.48f, 1.5f, i);
+                        newObstacle = Instantiate(moveableBox, new Vector3(8.48f, 1.5f, i), Quaternion.identity);
+                        newObstacle.transform.SetParent(obstacles.transform);
+                        newObstacle.transform.position = new Vector3(8.48f, 1.5f, i);
                         break;
                     }
 
