@@ -41,17 +41,17 @@ public class PlayerCollision : MonoBehaviour
     {
             FindObjectOfType<GameManager>().EndGame();
     }
-    void OnTriggerEnter(Collider name)
+    void OnTriggerEnter(Collider other)
     {
-        if(name.tag == "WallTrigger1")
+        if(other.tag == "WallTrigger1")
         {
             // Each trigger moves the opposite wall forward along z.
             Wall2.transform.position = new Vector3(Wall2.transform.position.x, Wall2.transform.position.y, Wall2.transform.position.z + 1260.16f);
-        }else if(name.tag == "WallTrigger2")
+        }else if(other.tag == "WallTrigger2")
         {
             Wall1.transform.position = new Vector3(Wall1.transform.position.x, Wall1.transform.position.y, Wall1.transform.position.z + 1241.16f);
-        }else if(name.tag == "Diamond"){
-            Destroy(name.gameObject);
+        }else if(other.tag == "Diamond"){
+            Destroy(other.gameObject);
             // GetInt returns 0 for a missing key, so the first gem saves 1.
             PlayerPrefs.SetInt("diamonds",PlayerPrefs.GetInt("diamonds") + 1);
             diamondsText.text = PlayerPrefs.GetInt("diamonds").ToString();
