@@ -20,8 +20,7 @@ public class GameManager : MonoBehaviour {
         // so it equals the level number only when the build order matches it.
         if (SceneManager.GetActiveScene().buildIndex != 0) {
             GameAnalyticsSDK.GameAnalytics.Initialize();
-            GameAnalyticsSDK
-        .GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start, "Level" + SceneManager.GetActiveScene().buildIndex);
+            GameAnalyticsSDK.GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start, "Level" + SceneManager.GetActiveScene().buildIndex);
         }
         
     }
@@ -31,8 +30,7 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public void CompleteLevel ()
     {
-        GameAnalyticsSDK
-        .GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, "Level" + SceneManager.GetActiveScene().buildIndex);
+        GameAnalyticsSDK.GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, "Level" + SceneManager.GetActiveScene().buildIndex);
         completeLevelUI.SetActive(true);
     }
     public void EndGame ()
@@ -40,8 +38,7 @@ public class GameManager : MonoBehaviour {
         // Lets only the first call act, so several deaths in one run report a single Fail event.
         if (gameHasEnded == false)
         {
-            GameAnalyticsSDK
-            .GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Fail, "Level" + SceneManager.GetActiveScene().buildIndex);
+            GameAnalyticsSDK.GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Fail, "Level" + SceneManager.GetActiveScene().buildIndex);
             gameHasEnded = true;
             Debug.Log("GAME OVER");
             playerDeadMenu.SetActive(true);
